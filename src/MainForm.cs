@@ -88,20 +88,20 @@ namespace LeoClockGui
             try
             {
                 // Initialization must succeed before any other NativeMethods call; on failure the
-                // form closes and Load returns so nothing below runs.
+                // form closes once Load has returned, and Load returns so nothing below runs.
                 if (!NativeMethods.Initialize())
                 {
                     MessageBox.Show("Could not initialize the LeoClockLib.dll library. Exiting.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
-                    Close();
+                    BeginInvoke(new MethodInvoker(Close));
                     return;
                 }
             }
-            catch (MissingMethodException)
+            catch (Exception ex) when (ex is MissingMethodException || ex is DllNotFoundException)
             {
-                // A MissingMethodException from the call is reported as the library file not being
-                // found.
+                // A MissingMethodException (Compact Framework) or DllNotFoundException from the call
+                // is reported as the library file not being found.
                 MessageBox.Show("Could not find LeoClockLib.dll. Exiting.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
-                Close();
+                BeginInvoke(new MethodInvoker(Close));
                 return;
             }
 
@@ -112,7 +112,7 @@ namespace LeoClockGui
             if (minPerfLevel == 0 || maxPerfLevel == 0)
             {
                 MessageBox.Show("Error retrieving min/max performance level. Exiting.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
-                Close();
+                BeginInvoke(new MethodInvoker(Close));
                 return;
             }
 
@@ -143,7 +143,7 @@ namespace LeoClockGui
             {
                 timerCpuFreq.Enabled = false;
                 MessageBox.Show("Error calculating the cpu frequency. Exiting.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
-                Close();
+                BeginInvoke(new MethodInvoker(Close));
                 return;
             }
 
@@ -262,7 +262,14 @@ namespace LeoClockGui
             // after the library is released.
             _stressThreads.Stop();
             timerCpuFreq.Enabled = false;
-            NativeMethods.Deinitialize();
+            try
+            {
+                NativeMethods.Deinitialize();
+            }
+            catch (DllNotFoundException)
+            {
+                // Load has already reported the missing library.
+            }
         }
 
         private void btnEnableScaling_Click(object sender, EventArgs e)
@@ -454,8 +461,8 @@ namespace LeoClockGui
         private string GetStartupAppPath()
         {
             // The launcher is expected next to the running assembly, in the directory taken from
-            // its CodeBase.
-            return Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase), "LeoAutoCpuSpeed.exe"); ;
+            // its Location.
+            return Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "LeoAutoCpuSpeed.exe"); ;
         }
 
         private bool IsConfiguredForBoot()
@@ -638,7 +645,7 @@ namespace LeoClockGui
             this.lblCpuSpeed.ForeColor = System.Drawing.Color.White;
             this.lblCpuSpeed.Location = new System.Drawing.Point(3, 18);
             this.lblCpuSpeed.Name = "lblCpuSpeed";
-            this.lblCpuSpeed.Size = new System.Drawing.Size(151, 35);
+            this.lblCpuSpeed.Size = new System.Drawing.Size(151, 38);
             this.lblCpuSpeed.Text = "XXX";
             this.lblCpuSpeed.TextAlign = System.Drawing.ContentAlignment.TopRight;
             // 
@@ -648,7 +655,7 @@ namespace LeoClockGui
             this.lblMhz.ForeColor = System.Drawing.Color.White;
             this.lblMhz.Location = new System.Drawing.Point(160, 18);
             this.lblMhz.Name = "lblMhz";
-            this.lblMhz.Size = new System.Drawing.Size(74, 35);
+            this.lblMhz.Size = new System.Drawing.Size(74, 38);
             this.lblMhz.Text = "MHz";
             // 
             // label1
@@ -673,6 +680,7 @@ namespace LeoClockGui
             // 
             // timerCpuFreq
             // 
+            this.timerCpuFreq.Interval = 1000;
             this.timerCpuFreq.Tick += new System.EventHandler(this.timerCpuFreq_Tick);
             // 
             // btnStopStress
