@@ -292,7 +292,7 @@ namespace LeoClockGui.Tests
             Find<TrackBar>("tbScale").Value = 15;
             ClickMenu("Apply speed at boot");
 
-            string target = "\"" + Path.Combine(Path.GetDirectoryName(typeof(MainForm).Assembly.Location), "LeoAutoCpuSpeed.exe") + "\"";
+            string target = "\"" + Launcher + "\"";
             Assert.Equal(target.Length + "#" + target, File.ReadAllText(Shortcut));
             Assert.Equal(15, BootLevel());
             Assert.Equal("Currently configured to disable autoscaling and apply performance level 15 at startup.", Find<Label>("lblBootStatus").Text);
@@ -345,6 +345,11 @@ namespace LeoClockGui.Tests
             get { return Path.Combine(Device, "Windows", "StartUp", "LeoAutoCpuSpeed.lnk"); }
         }
 
+        static string Launcher
+        {
+            get { return Path.Combine(Path.GetDirectoryName(typeof(MainForm).Assembly.Location), "LeoAutoCpuSpeed.exe"); }
+        }
+
         static object BootLevel()
         {
             using (var key = Registry.LocalMachine.OpenSubKey(AppRegKey))
@@ -355,8 +360,7 @@ namespace LeoClockGui.Tests
 
         static Tuple<int, string> RunLauncher()
         {
-            string launcher = Path.Combine(Path.GetDirectoryName(typeof(MainForm).Assembly.Location), "LeoAutoCpuSpeed.exe");
-            using (var run = Process.Start(new ProcessStartInfo("mono", "\"" + launcher + "\"") { UseShellExecute = false, RedirectStandardError = true }))
+            using (var run = Process.Start(new ProcessStartInfo("mono", "\"" + Launcher + "\"") { UseShellExecute = false, RedirectStandardError = true }))
             {
                 string error = run.StandardError.ReadToEnd();
                 run.WaitForExit();
