@@ -223,7 +223,7 @@ namespace LeoClockGui
             }
 
             btnStartStress.Enabled = enable;
-            if (!enable)
+            if (enable)
             {
                 timerCpuFreq.Enabled = false;
                 // Swaps in a new timer ticking every 100 ms; the old one is disabled first so only
@@ -266,7 +266,7 @@ namespace LeoClockGui
             {
                 NativeMethods.Deinitialize();
             }
-            catch (DllNotFoundException)
+            catch (Exception ex) when (ex is MissingMethodException || ex is DllNotFoundException)
             {
                 // Load has already reported the missing library.
             }
@@ -505,6 +505,7 @@ namespace LeoClockGui
             // DWORD so GetConfiguredForBootLevel reads it back as an int.
             RegistryKey key = Registry.LocalMachine.CreateSubKey(AppRegKey);
             key.SetValue("AutoPerformanceLevel", performanceLevel, RegistryValueKind.DWord);
+            key.Close();
 
             // Any old shortcut is deleted first so the new one pointing at GetStartupAppPath
             // replaces it.
@@ -522,6 +523,7 @@ namespace LeoClockGui
             RegistryKey key = Registry.LocalMachine.CreateSubKey(AppRegKey);
             // Passing false lets the delete succeed quietly when no value is stored.
             key.DeleteValue("AutoPerformanceLevel", false);
+            key.Close();
 
             // Removing the shortcut alone is enough to make IsConfiguredForBoot false, even if the
             // registry value remained.
