@@ -48,18 +48,18 @@ namespace LeoClockGui
         private Button btnEnableScaling;
         private Button btnDisableScaling;
         private TrackBar tbScale;
-        private Button button1;
-        private Button button2;
+        private Button btn768;
+        private Button btn998;
         private Label label5;
         private Label label6;
         private Label label4;
-        private Button btn1030;
-        private Button button3;
-        private Button button6;
-        private Button button4;
-        private Button button5;
-        private Button button7;
-        private Button button8;
+        private Button btn1036;
+        private Button btn1075;
+        private Button btn1113;
+        private Button btn1190;
+        private Button btn1228;
+        private Button btn1267;
+        private Button btn1152;
         private Label label7;
         private MenuItem menuAbout;
         private Label lblBootStatus;
@@ -323,7 +323,7 @@ namespace LeoClockGui
         /// <summary>
         /// Sets fixed performance level 12; the display refreshes only when the library accepts it.
         /// </summary>
-        private void button1_Click(object sender, EventArgs e)
+        private void btn768_Click(object sender, EventArgs e)
         {
             if (!NativeMethods.SetPerformanceLevel(12))
             {
@@ -335,9 +335,9 @@ namespace LeoClockGui
         }
 
         /// <summary>
-        /// Same as button1_Click but with fixed level 18.
+        /// Same as btn768_Click but with fixed level 18.
         /// </summary>
-        private void button2_Click(object sender, EventArgs e)
+        private void btn998_Click(object sender, EventArgs e)
         {
             if (!NativeMethods.SetPerformanceLevel(18))
             {
@@ -367,7 +367,7 @@ namespace LeoClockGui
         /// <summary>
         /// Overclocking takes two steps in this order: first the maximum performance level, which
         /// the message ties to raising voltage, then the raw lval passed to SetQsd8x50Frequency. A
-        /// failure in the first step skips the second. For example, button3 passes 28, giving
+        /// failure in the first step skips the second. For example, btn1075 passes 28, giving
         /// SetPerformanceLevel(GetMaxPerformanceLevel()) followed by SetQsd8x50Frequency(28).
         /// </summary>
         private void OverclockTo(uint lval)
@@ -391,37 +391,37 @@ namespace LeoClockGui
         /// The overclock handlers pass consecutive lval values from 27 to 33; the button captions
         /// are set separately in InitializeComponent and are not computed from these numbers.
         /// </summary>
-        private void btn1030_Click(object sender, EventArgs e)
+        private void btn1036_Click(object sender, EventArgs e)
         {
             OverclockTo(27);
         }
 
-        private void button3_Click(object sender, EventArgs e)
+        private void btn1075_Click(object sender, EventArgs e)
         {
             OverclockTo(28);
         }
 
-        private void button6_Click(object sender, EventArgs e)
+        private void btn1113_Click(object sender, EventArgs e)
         {
             OverclockTo(29);
         }
 
-        private void button8_Click(object sender, EventArgs e)
+        private void btn1152_Click(object sender, EventArgs e)
         {
             OverclockTo(30);
         }
 
-        private void button4_Click(object sender, EventArgs e)
+        private void btn1190_Click(object sender, EventArgs e)
         {
             OverclockTo(31);
         }
 
-        private void button5_Click(object sender, EventArgs e)
+        private void btn1228_Click(object sender, EventArgs e)
         {
             OverclockTo(32);
         }
 
-        private void button7_Click(object sender, EventArgs e)
+        private void btn1267_Click(object sender, EventArgs e)
         {
             OverclockTo(33);
         }
@@ -594,18 +594,18 @@ namespace LeoClockGui
             this.btnEnableScaling = new System.Windows.Forms.Button();
             this.btnDisableScaling = new System.Windows.Forms.Button();
             this.tbScale = new System.Windows.Forms.TrackBar();
-            this.button1 = new System.Windows.Forms.Button();
-            this.button2 = new System.Windows.Forms.Button();
+            this.btn768 = new System.Windows.Forms.Button();
+            this.btn998 = new System.Windows.Forms.Button();
             this.label5 = new System.Windows.Forms.Label();
             this.label6 = new System.Windows.Forms.Label();
             this.label4 = new System.Windows.Forms.Label();
-            this.btn1030 = new System.Windows.Forms.Button();
-            this.button3 = new System.Windows.Forms.Button();
-            this.button6 = new System.Windows.Forms.Button();
-            this.button4 = new System.Windows.Forms.Button();
-            this.button5 = new System.Windows.Forms.Button();
-            this.button7 = new System.Windows.Forms.Button();
-            this.button8 = new System.Windows.Forms.Button();
+            this.btn1036 = new System.Windows.Forms.Button();
+            this.btn1075 = new System.Windows.Forms.Button();
+            this.btn1113 = new System.Windows.Forms.Button();
+            this.btn1190 = new System.Windows.Forms.Button();
+            this.btn1228 = new System.Windows.Forms.Button();
+            this.btn1267 = new System.Windows.Forms.Button();
+            this.btn1152 = new System.Windows.Forms.Button();
             this.label7 = new System.Windows.Forms.Label();
             this.lblBootStatus = new System.Windows.Forms.Label();
             this.SuspendLayout();
@@ -745,27 +745,27 @@ namespace LeoClockGui
             this.tbScale.TabIndex = 26;
             this.tbScale.ValueChanged += new System.EventHandler(this.tbScale_ValueChanged);
             // 
-            // button1
+            // btn768
             // 
-            this.button1.BackColor = System.Drawing.Color.Gray;
-            this.button1.ForeColor = System.Drawing.Color.White;
-            this.button1.Location = new System.Drawing.Point(77, 120);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(77, 26);
-            this.button1.TabIndex = 32;
-            this.button1.Text = "768";
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.btn768.BackColor = System.Drawing.Color.Gray;
+            this.btn768.ForeColor = System.Drawing.Color.White;
+            this.btn768.Location = new System.Drawing.Point(77, 120);
+            this.btn768.Name = "btn768";
+            this.btn768.Size = new System.Drawing.Size(77, 26);
+            this.btn768.TabIndex = 32;
+            this.btn768.Text = "768";
+            this.btn768.Click += new System.EventHandler(this.btn768_Click);
             // 
-            // button2
+            // btn998
             // 
-            this.button2.BackColor = System.Drawing.Color.Gray;
-            this.button2.ForeColor = System.Drawing.Color.White;
-            this.button2.Location = new System.Drawing.Point(157, 120);
-            this.button2.Name = "button2";
-            this.button2.Size = new System.Drawing.Size(77, 26);
-            this.button2.TabIndex = 33;
-            this.button2.Text = "998";
-            this.button2.Click += new System.EventHandler(this.button2_Click);
+            this.btn998.BackColor = System.Drawing.Color.Gray;
+            this.btn998.ForeColor = System.Drawing.Color.White;
+            this.btn998.Location = new System.Drawing.Point(157, 120);
+            this.btn998.Name = "btn998";
+            this.btn998.Size = new System.Drawing.Size(77, 26);
+            this.btn998.TabIndex = 33;
+            this.btn998.Text = "998";
+            this.btn998.Click += new System.EventHandler(this.btn998_Click);
             // 
             // label5
             // 
@@ -791,82 +791,82 @@ namespace LeoClockGui
             this.label4.Size = new System.Drawing.Size(68, 20);
             this.label4.Text = "Overclock:";
             // 
-            // btn1030
+            // btn1036
             // 
-            this.btn1030.BackColor = System.Drawing.Color.DarkGreen;
-            this.btn1030.ForeColor = System.Drawing.Color.White;
-            this.btn1030.Location = new System.Drawing.Point(76, 267);
-            this.btn1030.Name = "btn1030";
-            this.btn1030.Size = new System.Drawing.Size(48, 26);
-            this.btn1030.TabIndex = 42;
-            this.btn1030.Text = "1036";
-            this.btn1030.Click += new System.EventHandler(this.btn1030_Click);
+            this.btn1036.BackColor = System.Drawing.Color.DarkGreen;
+            this.btn1036.ForeColor = System.Drawing.Color.White;
+            this.btn1036.Location = new System.Drawing.Point(76, 267);
+            this.btn1036.Name = "btn1036";
+            this.btn1036.Size = new System.Drawing.Size(48, 26);
+            this.btn1036.TabIndex = 42;
+            this.btn1036.Text = "1036";
+            this.btn1036.Click += new System.EventHandler(this.btn1036_Click);
             // 
-            // button3
+            // btn1075
             // 
-            this.button3.BackColor = System.Drawing.Color.DarkGreen;
-            this.button3.ForeColor = System.Drawing.Color.White;
-            this.button3.Location = new System.Drawing.Point(130, 267);
-            this.button3.Name = "button3";
-            this.button3.Size = new System.Drawing.Size(48, 26);
-            this.button3.TabIndex = 51;
-            this.button3.Text = "1075";
-            this.button3.Click += new System.EventHandler(this.button3_Click);
+            this.btn1075.BackColor = System.Drawing.Color.DarkGreen;
+            this.btn1075.ForeColor = System.Drawing.Color.White;
+            this.btn1075.Location = new System.Drawing.Point(130, 267);
+            this.btn1075.Name = "btn1075";
+            this.btn1075.Size = new System.Drawing.Size(48, 26);
+            this.btn1075.TabIndex = 51;
+            this.btn1075.Text = "1075";
+            this.btn1075.Click += new System.EventHandler(this.btn1075_Click);
             // 
-            // button6
+            // btn1113
             // 
-            this.button6.BackColor = System.Drawing.Color.DarkGreen;
-            this.button6.ForeColor = System.Drawing.Color.White;
-            this.button6.Location = new System.Drawing.Point(184, 267);
-            this.button6.Name = "button6";
-            this.button6.Size = new System.Drawing.Size(48, 26);
-            this.button6.TabIndex = 54;
-            this.button6.Text = "1113";
-            this.button6.Click += new System.EventHandler(this.button6_Click);
+            this.btn1113.BackColor = System.Drawing.Color.DarkGreen;
+            this.btn1113.ForeColor = System.Drawing.Color.White;
+            this.btn1113.Location = new System.Drawing.Point(184, 267);
+            this.btn1113.Name = "btn1113";
+            this.btn1113.Size = new System.Drawing.Size(48, 26);
+            this.btn1113.TabIndex = 54;
+            this.btn1113.Text = "1113";
+            this.btn1113.Click += new System.EventHandler(this.btn1113_Click);
             // 
-            // button4
+            // btn1190
             // 
-            this.button4.BackColor = System.Drawing.Color.OrangeRed;
-            this.button4.ForeColor = System.Drawing.Color.White;
-            this.button4.Location = new System.Drawing.Point(76, 299);
-            this.button4.Name = "button4";
-            this.button4.Size = new System.Drawing.Size(48, 26);
-            this.button4.TabIndex = 55;
-            this.button4.Text = "1190";
-            this.button4.Click += new System.EventHandler(this.button4_Click);
+            this.btn1190.BackColor = System.Drawing.Color.OrangeRed;
+            this.btn1190.ForeColor = System.Drawing.Color.White;
+            this.btn1190.Location = new System.Drawing.Point(76, 299);
+            this.btn1190.Name = "btn1190";
+            this.btn1190.Size = new System.Drawing.Size(48, 26);
+            this.btn1190.TabIndex = 55;
+            this.btn1190.Text = "1190";
+            this.btn1190.Click += new System.EventHandler(this.btn1190_Click);
             // 
-            // button5
+            // btn1228
             // 
-            this.button5.BackColor = System.Drawing.Color.DarkRed;
-            this.button5.ForeColor = System.Drawing.Color.White;
-            this.button5.Location = new System.Drawing.Point(130, 299);
-            this.button5.Name = "button5";
-            this.button5.Size = new System.Drawing.Size(48, 26);
-            this.button5.TabIndex = 56;
-            this.button5.Text = "1228";
-            this.button5.Click += new System.EventHandler(this.button5_Click);
+            this.btn1228.BackColor = System.Drawing.Color.DarkRed;
+            this.btn1228.ForeColor = System.Drawing.Color.White;
+            this.btn1228.Location = new System.Drawing.Point(130, 299);
+            this.btn1228.Name = "btn1228";
+            this.btn1228.Size = new System.Drawing.Size(48, 26);
+            this.btn1228.TabIndex = 56;
+            this.btn1228.Text = "1228";
+            this.btn1228.Click += new System.EventHandler(this.btn1228_Click);
             // 
-            // button7
+            // btn1267
             // 
-            this.button7.BackColor = System.Drawing.Color.DarkRed;
-            this.button7.ForeColor = System.Drawing.Color.White;
-            this.button7.Location = new System.Drawing.Point(184, 299);
-            this.button7.Name = "button7";
-            this.button7.Size = new System.Drawing.Size(48, 26);
-            this.button7.TabIndex = 57;
-            this.button7.Text = "1267";
-            this.button7.Click += new System.EventHandler(this.button7_Click);
+            this.btn1267.BackColor = System.Drawing.Color.DarkRed;
+            this.btn1267.ForeColor = System.Drawing.Color.White;
+            this.btn1267.Location = new System.Drawing.Point(184, 299);
+            this.btn1267.Name = "btn1267";
+            this.btn1267.Size = new System.Drawing.Size(48, 26);
+            this.btn1267.TabIndex = 57;
+            this.btn1267.Text = "1267";
+            this.btn1267.Click += new System.EventHandler(this.btn1267_Click);
             // 
-            // button8
+            // btn1152
             // 
-            this.button8.BackColor = System.Drawing.Color.OrangeRed;
-            this.button8.ForeColor = System.Drawing.Color.White;
-            this.button8.Location = new System.Drawing.Point(22, 299);
-            this.button8.Name = "button8";
-            this.button8.Size = new System.Drawing.Size(48, 26);
-            this.button8.TabIndex = 58;
-            this.button8.Text = "1152";
-            this.button8.Click += new System.EventHandler(this.button8_Click);
+            this.btn1152.BackColor = System.Drawing.Color.OrangeRed;
+            this.btn1152.ForeColor = System.Drawing.Color.White;
+            this.btn1152.Location = new System.Drawing.Point(22, 299);
+            this.btn1152.Name = "btn1152";
+            this.btn1152.Size = new System.Drawing.Size(48, 26);
+            this.btn1152.TabIndex = 58;
+            this.btn1152.Text = "1152";
+            this.btn1152.Click += new System.EventHandler(this.btn1152_Click);
             // 
             // label7
             // 
@@ -894,18 +894,18 @@ namespace LeoClockGui
             this.ClientSize = new System.Drawing.Size(240, 348);
             this.Controls.Add(this.lblBootStatus);
             this.Controls.Add(this.label7);
-            this.Controls.Add(this.button8);
-            this.Controls.Add(this.button7);
-            this.Controls.Add(this.button5);
-            this.Controls.Add(this.button4);
-            this.Controls.Add(this.button6);
-            this.Controls.Add(this.button3);
-            this.Controls.Add(this.btn1030);
+            this.Controls.Add(this.btn1152);
+            this.Controls.Add(this.btn1267);
+            this.Controls.Add(this.btn1228);
+            this.Controls.Add(this.btn1190);
+            this.Controls.Add(this.btn1113);
+            this.Controls.Add(this.btn1075);
+            this.Controls.Add(this.btn1036);
             this.Controls.Add(this.label4);
             this.Controls.Add(this.label6);
             this.Controls.Add(this.tbScale);
-            this.Controls.Add(this.button2);
-            this.Controls.Add(this.button1);
+            this.Controls.Add(this.btn998);
+            this.Controls.Add(this.btn768);
             this.Controls.Add(this.btnDisableScaling);
             this.Controls.Add(this.btnEnableScaling);
             this.Controls.Add(this.label3);

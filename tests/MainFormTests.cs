@@ -211,11 +211,11 @@ namespace LeoClockGui.Tests
         public void ManualButtonsSetTheirLevel()
         {
             Start();
-            Find<Button>("button1").PerformClick();
+            Find<Button>("btn768").PerformClick();
             Assert.Equal("768", Speed);
             Assert.Equal("12", State()[0]);
 
-            Find<Button>("button2").PerformClick();
+            Find<Button>("btn998").PerformClick();
             Assert.Equal("998", Speed);
             Assert.Equal("18", State()[0]);
         }
@@ -233,8 +233,8 @@ namespace LeoClockGui.Tests
         public void OverclockButtonsSetMaxLevelThenLval()
         {
             Start();
-            Find<Button>("button1").PerformClick();
-            var buttons = new[] { "btn1030", "button3", "button6", "button8", "button4", "button5", "button7" };
+            Find<Button>("btn768").PerformClick();
+            var buttons = new[] { "btn1036", "btn1075", "btn1113", "btn1152", "btn1190", "btn1228", "btn1267" };
             for (int i = 0; i < buttons.Length; i++)
             {
                 var button = Find<Button>(buttons[i]);
@@ -252,9 +252,9 @@ namespace LeoClockGui.Tests
             SetState("18 26 1 1 14 1 1");
             Find<TrackBar>("tbScale").Value = 15;
             SetState("18 26 1 1 0 1 1");
-            Find<Button>("btn1030").PerformClick();
+            Find<Button>("btn1036").PerformClick();
             SetState("18 26 1 1 18 1 0");
-            Find<Button>("button1").PerformClick();
+            Find<Button>("btn768").PerformClick();
             Find<Button>("btnDisableScaling").PerformClick();
 
             Assert.Equal(new[]
@@ -329,7 +329,7 @@ namespace LeoClockGui.Tests
             Start();
             Find<TrackBar>("tbScale").Value = 15;
             ClickMenu("Apply speed at boot");
-            Find<Button>("button1").PerformClick();
+            Find<Button>("btn768").PerformClick();
             _form.Close();
             using (var key = Registry.LocalMachine.OpenSubKey(AppRegKey))
             {
