@@ -25,10 +25,10 @@ namespace LeoClockGui
     {
         private System.ComponentModel.IContainer components;
 
-        private System.Windows.Forms.MainMenu mainMenu1;
+        private System.Windows.Forms.MainMenu mainMenu;
         private System.Windows.Forms.Label lblCpuSpeed;
         private System.Windows.Forms.Label lblMhz;
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label lblCurrentSpeed;
         private System.Windows.Forms.MenuItem menuExit;
         private System.Windows.Forms.Button btnStartStress;
         /// <summary>
@@ -42,17 +42,17 @@ namespace LeoClockGui
         /// </summary>
         private StressThreads _stressThreads = new StressThreads();
         private Button btnStopStress;
-        private Label label2;
-        private MenuItem menuItem2;
-        private Label label3;
+        private Label lblStressCpu;
+        private MenuItem menuMenu;
+        private Label lblCredits;
         private Button btnEnableScaling;
         private Button btnDisableScaling;
         private TrackBar tbScale;
         private Button btn768;
         private Button btn998;
-        private Label label5;
-        private Label label6;
-        private Label label4;
+        private Label lblAutoscaling;
+        private Label lblManual;
+        private Label lblOverclock;
         private Button btn1036;
         private Button btn1075;
         private Button btn1113;
@@ -60,11 +60,11 @@ namespace LeoClockGui
         private Button btn1228;
         private Button btn1267;
         private Button btn1152;
-        private Label label7;
+        private Label lblSliderHint;
         private MenuItem menuAbout;
         private Label lblBootStatus;
         private MenuItem menuBoot;
-        private MenuItem menuItem5;
+        private MenuItem menuSeparator;
         /// <summary>
         /// Key under HKEY_LOCAL_MACHINE holding the AutoPerformanceLevel DWORD that the boot
         /// methods read and write.
@@ -577,28 +577,28 @@ namespace LeoClockGui
         /// </summary>
         private void InitializeComponent()
         {
-            this.mainMenu1 = new System.Windows.Forms.MainMenu();
+            this.mainMenu = new System.Windows.Forms.MainMenu();
             this.menuExit = new System.Windows.Forms.MenuItem();
-            this.menuItem2 = new System.Windows.Forms.MenuItem();
+            this.menuMenu = new System.Windows.Forms.MenuItem();
             this.menuBoot = new System.Windows.Forms.MenuItem();
-            this.menuItem5 = new System.Windows.Forms.MenuItem();
+            this.menuSeparator = new System.Windows.Forms.MenuItem();
             this.menuAbout = new System.Windows.Forms.MenuItem();
             this.lblCpuSpeed = new System.Windows.Forms.Label();
             this.lblMhz = new System.Windows.Forms.Label();
-            this.label1 = new System.Windows.Forms.Label();
+            this.lblCurrentSpeed = new System.Windows.Forms.Label();
             this.btnStartStress = new System.Windows.Forms.Button();
             this.timerCpuFreq = new System.Windows.Forms.Timer();
             this.btnStopStress = new System.Windows.Forms.Button();
-            this.label2 = new System.Windows.Forms.Label();
-            this.label3 = new System.Windows.Forms.Label();
+            this.lblStressCpu = new System.Windows.Forms.Label();
+            this.lblCredits = new System.Windows.Forms.Label();
             this.btnEnableScaling = new System.Windows.Forms.Button();
             this.btnDisableScaling = new System.Windows.Forms.Button();
             this.tbScale = new System.Windows.Forms.TrackBar();
             this.btn768 = new System.Windows.Forms.Button();
             this.btn998 = new System.Windows.Forms.Button();
-            this.label5 = new System.Windows.Forms.Label();
-            this.label6 = new System.Windows.Forms.Label();
-            this.label4 = new System.Windows.Forms.Label();
+            this.lblAutoscaling = new System.Windows.Forms.Label();
+            this.lblManual = new System.Windows.Forms.Label();
+            this.lblOverclock = new System.Windows.Forms.Label();
             this.btn1036 = new System.Windows.Forms.Button();
             this.btn1075 = new System.Windows.Forms.Button();
             this.btn1113 = new System.Windows.Forms.Button();
@@ -606,35 +606,35 @@ namespace LeoClockGui
             this.btn1228 = new System.Windows.Forms.Button();
             this.btn1267 = new System.Windows.Forms.Button();
             this.btn1152 = new System.Windows.Forms.Button();
-            this.label7 = new System.Windows.Forms.Label();
+            this.lblSliderHint = new System.Windows.Forms.Label();
             this.lblBootStatus = new System.Windows.Forms.Label();
             this.SuspendLayout();
             // 
-            // mainMenu1
+            // mainMenu
             // 
-            this.mainMenu1.MenuItems.Add(this.menuExit);
-            this.mainMenu1.MenuItems.Add(this.menuItem2);
+            this.mainMenu.MenuItems.Add(this.menuExit);
+            this.mainMenu.MenuItems.Add(this.menuMenu);
             // 
             // menuExit
             // 
             this.menuExit.Text = "Exit";
             this.menuExit.Click += new System.EventHandler(this.HandleMenuExitClick);
             // 
-            // menuItem2
+            // menuMenu
             // 
-            this.menuItem2.MenuItems.Add(this.menuBoot);
-            this.menuItem2.MenuItems.Add(this.menuItem5);
-            this.menuItem2.MenuItems.Add(this.menuAbout);
-            this.menuItem2.Text = "Menu";
+            this.menuMenu.MenuItems.Add(this.menuBoot);
+            this.menuMenu.MenuItems.Add(this.menuSeparator);
+            this.menuMenu.MenuItems.Add(this.menuAbout);
+            this.menuMenu.Text = "Menu";
             // 
             // menuBoot
             // 
             this.menuBoot.Text = "Apply speed at boot";
             this.menuBoot.Click += new System.EventHandler(this.HandleMenuBootClick);
             // 
-            // menuItem5
+            // menuSeparator
             // 
-            this.menuItem5.Text = "-";
+            this.menuSeparator.Text = "-";
             // 
             // menuAbout
             // 
@@ -660,14 +660,14 @@ namespace LeoClockGui
             this.lblMhz.Size = new System.Drawing.Size(74, 38);
             this.lblMhz.Text = "MHz";
             // 
-            // label1
+            // lblCurrentSpeed
             // 
-            this.label1.ForeColor = System.Drawing.Color.White;
-            this.label1.Location = new System.Drawing.Point(3, 3);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(234, 15);
-            this.label1.Text = "Current CPU speed:";
-            this.label1.TextAlign = System.Drawing.ContentAlignment.TopCenter;
+            this.lblCurrentSpeed.ForeColor = System.Drawing.Color.White;
+            this.lblCurrentSpeed.Location = new System.Drawing.Point(3, 3);
+            this.lblCurrentSpeed.Name = "lblCurrentSpeed";
+            this.lblCurrentSpeed.Size = new System.Drawing.Size(234, 15);
+            this.lblCurrentSpeed.Text = "Current CPU speed:";
+            this.lblCurrentSpeed.TextAlign = System.Drawing.ContentAlignment.TopCenter;
             // 
             // btnStartStress
             // 
@@ -697,22 +697,22 @@ namespace LeoClockGui
             this.btnStopStress.Text = "Stop test";
             this.btnStopStress.Click += new System.EventHandler(this.btnStopStress_Click);
             // 
-            // label2
+            // lblStressCpu
             // 
-            this.label2.ForeColor = System.Drawing.Color.White;
-            this.label2.Location = new System.Drawing.Point(3, 62);
-            this.label2.Name = "label2";
-            this.label2.Size = new System.Drawing.Size(68, 20);
-            this.label2.Text = "Stress CPU:";
+            this.lblStressCpu.ForeColor = System.Drawing.Color.White;
+            this.lblStressCpu.Location = new System.Drawing.Point(3, 62);
+            this.lblStressCpu.Name = "lblStressCpu";
+            this.lblStressCpu.Size = new System.Drawing.Size(68, 20);
+            this.lblStressCpu.Text = "Stress CPU:";
             // 
-            // label3
+            // lblCredits
             // 
-            this.label3.ForeColor = System.Drawing.Color.White;
-            this.label3.Location = new System.Drawing.Point(3, 328);
-            this.label3.Name = "label3";
-            this.label3.Size = new System.Drawing.Size(234, 20);
-            this.label3.Text = "LeoCpuSpeed by ZalvaLix";
-            this.label3.TextAlign = System.Drawing.ContentAlignment.TopCenter;
+            this.lblCredits.ForeColor = System.Drawing.Color.White;
+            this.lblCredits.Location = new System.Drawing.Point(3, 328);
+            this.lblCredits.Name = "lblCredits";
+            this.lblCredits.Size = new System.Drawing.Size(234, 20);
+            this.lblCredits.Text = "LeoCpuSpeed by ZalvaLix";
+            this.lblCredits.TextAlign = System.Drawing.ContentAlignment.TopCenter;
             // 
             // btnEnableScaling
             // 
@@ -767,29 +767,29 @@ namespace LeoClockGui
             this.btn998.Text = "998";
             this.btn998.Click += new System.EventHandler(this.btn998_Click);
             // 
-            // label5
+            // lblAutoscaling
             // 
-            this.label5.ForeColor = System.Drawing.Color.White;
-            this.label5.Location = new System.Drawing.Point(3, 93);
-            this.label5.Name = "label5";
-            this.label5.Size = new System.Drawing.Size(77, 20);
-            this.label5.Text = "Autoscaling:";
+            this.lblAutoscaling.ForeColor = System.Drawing.Color.White;
+            this.lblAutoscaling.Location = new System.Drawing.Point(3, 93);
+            this.lblAutoscaling.Name = "lblAutoscaling";
+            this.lblAutoscaling.Size = new System.Drawing.Size(77, 20);
+            this.lblAutoscaling.Text = "Autoscaling:";
             // 
-            // label6
+            // lblManual
             // 
-            this.label6.ForeColor = System.Drawing.Color.White;
-            this.label6.Location = new System.Drawing.Point(3, 124);
-            this.label6.Name = "label6";
-            this.label6.Size = new System.Drawing.Size(69, 20);
-            this.label6.Text = "Manual:";
+            this.lblManual.ForeColor = System.Drawing.Color.White;
+            this.lblManual.Location = new System.Drawing.Point(3, 124);
+            this.lblManual.Name = "lblManual";
+            this.lblManual.Size = new System.Drawing.Size(69, 20);
+            this.lblManual.Text = "Manual:";
             // 
-            // label4
+            // lblOverclock
             // 
-            this.label4.ForeColor = System.Drawing.Color.White;
-            this.label4.Location = new System.Drawing.Point(3, 273);
-            this.label4.Name = "label4";
-            this.label4.Size = new System.Drawing.Size(68, 20);
-            this.label4.Text = "Overclock:";
+            this.lblOverclock.ForeColor = System.Drawing.Color.White;
+            this.lblOverclock.Location = new System.Drawing.Point(3, 273);
+            this.lblOverclock.Name = "lblOverclock";
+            this.lblOverclock.Size = new System.Drawing.Size(68, 20);
+            this.lblOverclock.Text = "Overclock:";
             // 
             // btn1036
             // 
@@ -868,13 +868,13 @@ namespace LeoClockGui
             this.btn1152.Text = "1152";
             this.btn1152.Click += new System.EventHandler(this.btn1152_Click);
             // 
-            // label7
+            // lblSliderHint
             // 
-            this.label7.ForeColor = System.Drawing.Color.White;
-            this.label7.Location = new System.Drawing.Point(3, 148);
-            this.label7.Name = "label7";
-            this.label7.Size = new System.Drawing.Size(229, 20);
-            this.label7.Text = "Or move the slider to pick your freq:";
+            this.lblSliderHint.ForeColor = System.Drawing.Color.White;
+            this.lblSliderHint.Location = new System.Drawing.Point(3, 148);
+            this.lblSliderHint.Name = "lblSliderHint";
+            this.lblSliderHint.Size = new System.Drawing.Size(229, 20);
+            this.lblSliderHint.Text = "Or move the slider to pick your freq:";
             // 
             // lblBootStatus
             // 
@@ -893,7 +893,7 @@ namespace LeoClockGui
             this.BackColor = System.Drawing.Color.Black;
             this.ClientSize = new System.Drawing.Size(240, 348);
             this.Controls.Add(this.lblBootStatus);
-            this.Controls.Add(this.label7);
+            this.Controls.Add(this.lblSliderHint);
             this.Controls.Add(this.btn1152);
             this.Controls.Add(this.btn1267);
             this.Controls.Add(this.btn1228);
@@ -901,22 +901,22 @@ namespace LeoClockGui
             this.Controls.Add(this.btn1113);
             this.Controls.Add(this.btn1075);
             this.Controls.Add(this.btn1036);
-            this.Controls.Add(this.label4);
-            this.Controls.Add(this.label6);
+            this.Controls.Add(this.lblOverclock);
+            this.Controls.Add(this.lblManual);
             this.Controls.Add(this.tbScale);
             this.Controls.Add(this.btn998);
             this.Controls.Add(this.btn768);
             this.Controls.Add(this.btnDisableScaling);
             this.Controls.Add(this.btnEnableScaling);
-            this.Controls.Add(this.label3);
+            this.Controls.Add(this.lblCredits);
             this.Controls.Add(this.btnStopStress);
             this.Controls.Add(this.btnStartStress);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.lblCurrentSpeed);
             this.Controls.Add(this.lblMhz);
             this.Controls.Add(this.lblCpuSpeed);
-            this.Controls.Add(this.label5);
-            this.Controls.Add(this.label2);
-            this.Menu = this.mainMenu1;
+            this.Controls.Add(this.lblAutoscaling);
+            this.Controls.Add(this.lblStressCpu);
+            this.Menu = this.mainMenu;
             this.Name = "MainForm";
             this.Text = "LeoCpuSpeed";
             this.Load += new System.EventHandler(this.MainForm_Load);
