@@ -69,7 +69,7 @@ namespace LeoClockGui
         /// Key under HKEY_LOCAL_MACHINE holding the AutoPerformanceLevel DWORD that the boot
         /// methods read and write.
         /// </summary>
-        private const string AppRegKey = @"Software\\LeoCpuSpeed";
+        private const string AppRegKey = @"Software\LeoCpuSpeed";
 
         public MainForm()
         {
@@ -149,7 +149,7 @@ namespace LeoClockGui
 
             // The reading is divided by 1000 and rounded to two decimals for display beside the
             // MHz label.
-            this.lblCpuSpeed.Text = (Math.Round((double)(frequency / 1000), 2)).ToString();
+            this.lblCpuSpeed.Text = Math.Round((double)(frequency / 1000), 2).ToString();
             if (this.tbScale.Enabled)
             {
                 // If the read level differs from the slider, this assignment raises ValueChanged,
@@ -462,7 +462,7 @@ namespace LeoClockGui
         {
             // The launcher is expected next to the running assembly, in the directory taken from
             // its Location.
-            return Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "LeoAutoCpuSpeed.exe"); ;
+            return Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "LeoAutoCpuSpeed.exe");
         }
 
         private bool IsConfiguredForBoot()

@@ -126,6 +126,6 @@ namespace LeoClockGui
             // or a negative value counts as failure.
             return NativeMethods.SHCreateShortcut(szShortcut, szTarget) > 0;
         }
+        #endregion
     }
-    #endregion
 }

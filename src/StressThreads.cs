@@ -97,9 +97,7 @@ namespace LeoClockGui
         {
             while (_running)
             {
-                // Each pass runs i-- and then i += 2, a net step of one, so the empty loop runs
-                // 100000 times.
-                for (int i = 0; i < 100000; i--, i += 2) { }
+                for (int i = 0; i < 100000; i++) { }
                 // Gives up the rest of the time slice so other ready threads can run between busy
                 // passes.
                 Thread.Sleep(0);
